@@ -31,7 +31,7 @@ public class Cadeado : MonoBehaviour
     {
         distancia = posicao - Player.posicao > 0 ? posicao - Player.posicao : Player.posicao - posicao;
         // This prompt stays hidden after the padlock is solved or the locker is done.
-        if (cadeado.tinta == false && distancia < ds && DestrancaCadeado.jafezarmario == false)
+        if (DestrancaCadeado.tinta == false && distancia < ds && DestrancaCadeado.jafezarmario == false)
         {
             E.text = "E";
             TeclE.SetActive(true);

@@ -4,8 +4,8 @@ using UnityEngine.UI;
 using FMODUnity;
 
 /// <summary>
-/// Opens the padlock puzzle scene when the player presses E near this object, until cadeado.tinta
-/// becomes true.
+/// Opens the padlock puzzle scene when the player presses E near this object, until
+/// DestrancaCadeado.tinta becomes true.
 /// </summary>
 public class ChamaCadeado : MonoBehaviour
 {
@@ -32,7 +32,7 @@ public class ChamaCadeado : MonoBehaviour
     {
         // Absolute horizontal distance to the player.
         distancia = posicao - Player.posicao > 0? posicao - Player.posicao : Player.posicao - posicao ;
-        if(cadeado.tinta == false && distancia < ds)
+        if(DestrancaCadeado.tinta == false && distancia < ds)
         {
             E.text = "E";
             if(Input.GetKeyDown(KeyCode.E))

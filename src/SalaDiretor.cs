@@ -276,7 +276,7 @@ public class SalaDiretor : MonoBehaviour
         if (Input.GetKeyDown(KeyCode.E) && e == false)
         {
             RuntimeManager.PlayOneShot("event:/JOGO/SFX/SFX_Feedback", GetComponent<Transform>().position);
-            Player.posicao = -72.2f;
+            Player.POSICAO = -72.2f;
             SceneManager.LoadScene("SalaAula1");
             RuntimeManager.PlayOneShot("event:/JOGO/PP/PP_Batendo_Porta", GetComponent<Transform>().position);
             ctrlDlg.SetActive(false);
