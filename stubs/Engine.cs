@@ -67,12 +67,7 @@ namespace Stubs
                 video.frame = video.gameObject.activeInHierarchy ? Math.Min(video.frame + 1, (long)video.frameCount) : -1;
             }
             var behaviours = Behaviours().ToList();
-            foreach (var behaviour in behaviours.Where(b => Active(b) && !started.Contains(b)))
-            {
-                Awake(behaviour);
-                started.Add(behaviour);
-                Send(behaviour, "Start");
-            }
+            StartPending();
             foreach (var behaviour in behaviours.Where(b => Active(b) && started.Contains(b)))
             {
                 Send(behaviour, "Update");
@@ -94,6 +89,7 @@ namespace Stubs
         /// <summary>Calls a public method on the scene's active behaviours, as a UI button or the pointer does.</summary>
         public static int Click(string method)
         {
+            StartPending();
             int called = 0;
             foreach (var behaviour in Behaviours().Where(Active).ToList())
             {
@@ -139,6 +135,17 @@ namespace Stubs
             foreach (var coroutine in coroutines.Where(c => !Active(c.owner)))
             {
                 coroutine.done = true;
+            }
+        }
+
+        /// <summary>Start for every behaviour of an active object that has not started, before any Update.</summary>
+        static void StartPending()
+        {
+            foreach (var behaviour in Behaviours().Where(b => Active(b) && !started.Contains(b)).ToList())
+            {
+                Awake(behaviour);
+                started.Add(behaviour);
+                Send(behaviour, "Start");
             }
         }
 
