@@ -81,6 +81,10 @@ public class ConversaTestes : Partida
         RespondeAProva();
         Comecar("DestrancaCadeado");
         Digita1968();
+        Comecar("Andar1", -71);
+        Conversa(3);
+        Assert.False(Visivel("Dialogo"));
+        Assert.Equal("Andar1", Engine.Scene);
         Comecar("SalaDiretor", 5);
         Aperta("E");
         Comecar("Andar1", -71);
