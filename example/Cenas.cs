@@ -311,7 +311,7 @@ public static class Cenas
         npc.hey = new string[linhas];
     }
 
-    static Porta Porta(string nomePorta, float x, string cenaAtual, string cenaTroca, float posTroca, int quadro = -1)
+    static void Porta(string nomePorta, float x, string cenaAtual, string cenaTroca, float posTroca, int quadro = -1)
     {
         var porta = Comp<Porta>(nomePorta, x);
         porta.transita = tela;
@@ -324,7 +324,6 @@ public static class Cenas
         porta.posTroca = posTroca;
         porta.QualoQuadro = quadro;
         porta.QualCenaVoltar = cenaAtual;
-        return porta;
     }
 
     static void Armario(float x)

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Globalization;
-using System.Linq;
 using Stubs;
 using UnityEngine;
 using UnityEngine.UI;
@@ -18,7 +17,6 @@ public static class Programa
 
     public static void Main(string[] args)
     {
-        CultureInfo.DefaultThreadCurrentCulture = CultureInfo.InvariantCulture;
         CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
         Cenas.Registrar();
         string inicio = args.Length > 0 ? args[0] : "MenuIncial";
@@ -44,13 +42,13 @@ public static class Programa
         }
     }
 
-    /// <summary>Runs one command; false when it is not understood.</summary>
-    public static bool Executar(string[] palavras)
+    /// <summary>Runs one command.</summary>
+    static void Executar(string[] palavras)
     {
         if (palavras[0] == "wait" && palavras.Length == 2 && float.TryParse(palavras[1], out float segundos))
         {
             Quadros((int)Math.Round(segundos * 60));
-            return true;
+            return;
         }
         if (palavras[0] == "click" && palavras.Length == 2)
         {
@@ -59,7 +57,7 @@ public static class Programa
                 Console.WriteLine("nothing on screen answers " + palavras[1]);
             }
             Quadros(1);
-            return true;
+            return;
         }
         var teclas = new List<KeyCode>();
         foreach (var nomeTecla in palavras[0].Split('+'))
@@ -67,14 +65,13 @@ public static class Programa
             if (!Enum.TryParse(nomeTecla, true, out KeyCode tecla))
             {
                 Console.WriteLine("not understood: " + string.Join(' ', palavras));
-                return false;
+                return;
             }
             teclas.Add(tecla);
         }
         int vezes = palavras.Length > 1 && int.TryParse(palavras[1], out int n) ? n : 1;
         Quadros(vezes, teclas);
         Quadros(1);
-        return true;
     }
 
     /// <summary>Runs frames with those keys held, naming each scene loaded on the way.</summary>

@@ -13,8 +13,6 @@ namespace UnityEngine
 
         /// <summary>The first behaviour of that type in the scene, or null.</summary>
         public static T FindObjectOfType<T>() where T : Object => Engine.Find<T>();
-
-        public override string ToString() => name;
     }
 
     public class Component : Object
@@ -158,7 +156,6 @@ namespace UnityEngine
         public static bool operator !=(Vector3 a, Vector3 b) => !(a == b);
         public override bool Equals(object other) => other is Vector3 v && this == v;
         public override int GetHashCode() => HashCode.Combine(x, y, z);
-        public override string ToString() => $"({x:0.##}, {y:0.##}, {z:0.##})";
     }
 
     public struct Color
@@ -255,9 +252,7 @@ namespace UnityEngine
         public static void Quit() => Engine.QuitRequested = true;
     }
 
-    public class YieldInstruction { }
-
-    public class WaitForSeconds : YieldInstruction
+    public class WaitForSeconds
     {
         internal readonly float seconds;
 
