@@ -12,8 +12,9 @@ using UnityEngine.UI;
 /// </summary>
 public static class Programa
 {
-    static Dictionary<string, string> visto = new Dictionary<string, string>();
-    static string cena;
+    static Dictionary<string, string> visto;
+    static int cargas;
+    static bool semQuadro;
 
     public static void Main(string[] args)
     {
@@ -79,59 +80,66 @@ public static class Programa
     {
         for (int i = 0; i < vezes && !Engine.QuitRequested; i++)
         {
+            int cargasAntes = Engine.Loads;
             Engine.Frame(teclas ?? new List<KeyCode>());
+            semQuadro = Engine.Loads != cargasAntes;
             Mostrar(soCena: true);
         }
     }
 
-    /// <summary>Prints what changed on screen since the last look: texts, objects shown or hidden, the player's x.</summary>
+    /// <summary>
+    /// Prints what changed on screen since the last look: texts, objects shown, hidden or moved,
+    /// sprites turned, animations switched. A new scene's first look is taken after its first frame.
+    /// </summary>
     static void Mostrar(bool soCena = false)
     {
-        if (cena != Engine.Scene)
+        if (cargas != Engine.Loads)
         {
-            cena = Engine.Scene;
-            visto = new Dictionary<string, string>();
-            Console.WriteLine("scene " + cena);
+            cargas = Engine.Loads;
+            visto = null;
+            Console.WriteLine("scene " + Engine.Scene);
         }
         if (soCena)
         {
             return;
         }
-        bool nova = visto.Count == 0;
-        var agora = Tela();
-        foreach (var (chave, valor) in agora)
+        bool nova = visto == null;
+        while (nova && semQuadro && !Engine.QuitRequested)
         {
-            if (visto.TryGetValue(chave, out var antes) && antes == valor)
+            Quadros(1);
+        }
+        var agora = new Dictionary<string, string>();
+        foreach (var (chave, linha, naPrimeira) in Tela())
+        {
+            agora[chave] = linha;
+            if (nova ? naPrimeira : !visto.TryGetValue(chave, out var antes) || antes != linha)
             {
-                continue;
-            }
-            if (chave.EndsWith(".text"))
-            {
-                if (!nova || valor.Trim().Length > 0)
-                {
-                    Console.WriteLine($"{chave} = \"{valor}\"");
-                }
-            }
-            else if (chave.EndsWith(".sprite") || chave == "player x")
-            {
-                Console.WriteLine($"{chave} = {valor}");
-            }
-            else if (!nova)
-            {
-                Console.WriteLine((valor == "shown" ? "shown " : "hidden ") + chave);
+                Console.WriteLine(linha);
             }
         }
         visto = agora;
     }
 
-    static Dictionary<string, string> Tela()
+    /// <summary>Each thing on screen: its key, the line that tells it, and whether a scene's first look prints it.</summary>
+    static IEnumerable<(string, string, bool)> Tela()
     {
-        var tela = new Dictionary<string, string>();
         foreach (var objeto in Engine.Objects)
         {
+            var nome = objeto.name;
             if (objeto.parent == null)
             {
-                tela[objeto.name] = objeto.activeInHierarchy ? "shown" : "hidden";
+                yield return (nome, (objeto.activeInHierarchy ? "shown " : "hidden ") + nome, false);
+            }
+            var p = objeto.transform.position;
+            yield return (nome + " at", $"{nome} at ({Numero(p.x)}, {Numero(p.y)}, {Numero(p.z)})", objeto.GetComponent<Player>() != null);
+            var render = objeto.GetComponent<SpriteRenderer>();
+            if (render != null)
+            {
+                yield return (nome + ".flipX", $"{nome}.flipX = {(render.flipX ? "true" : "false")}", false);
+            }
+            foreach (var (inteiro, valor) in objeto.GetComponent<Animator>()?.Integers ?? new Dictionary<string, int>())
+            {
+                yield return (nome + "." + inteiro, $"{nome}.{inteiro} = {valor}", false);
             }
             if (!objeto.activeInHierarchy)
             {
@@ -140,19 +148,18 @@ public static class Programa
             var texto = objeto.GetComponent<Text>();
             if (texto != null)
             {
-                tela[objeto.name + ".text"] = texto.text;
+                yield return (nome + ".text", $"{nome}.text = \"{texto.text}\"", texto.text.Trim().Length > 0);
             }
-            var sprite = objeto.GetComponent<SpriteRenderer>()?.sprite;
-            if (sprite != null)
+            if (render?.sprite != null)
             {
-                tela[objeto.name + ".sprite"] = sprite.name;
+                yield return (nome + ".sprite", $"{nome}.sprite = {render.sprite.name}", true);
             }
         }
-        var player = UnityEngine.Object.FindObjectOfType<Player>();
-        if (player != null)
-        {
-            tela["player x"] = player.transform.position.x.ToString("0.0");
-        }
-        return tela;
+    }
+
+    static string Numero(float valor)
+    {
+        var texto = valor.ToString("0.0");
+        return texto == "-0.0" ? "0.0" : texto;
     }
 }

@@ -19,6 +19,9 @@ namespace Stubs
 
         public static readonly List<GameObject> Objects = new List<GameObject>();
         public static string Scene { get; private set; }
+
+        /// <summary>How many scenes were loaded so far, a reload of the same scene included.</summary>
+        public static int Loads { get; private set; }
         public static bool QuitRequested { get; internal set; }
 
         static readonly List<Component> components = new List<Component>();
@@ -44,6 +47,7 @@ namespace Stubs
             started.Clear();
             pending = null;
             Scene = scene;
+            Loads++;
             build();
             foreach (var behaviour in Behaviours().Where(Active))
             {

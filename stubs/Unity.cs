@@ -221,6 +221,9 @@ namespace UnityEngine
         public RuntimeAnimatorController runtimeAnimatorController { get; set; }
 
         public void SetInteger(string name, int value) => integers[name] = value;
+
+        /// <summary>The integers set so far, by name: the animation shown.</summary>
+        public IReadOnlyDictionary<string, int> Integers => integers;
     }
 
     public class Sprite : Object { }
