@@ -93,9 +93,9 @@ public class Bruno : MonoBehaviour
     public void preesE()
     {
         // Manual absolute horizontal distance; coming within ds starts the talk without needing
-        // any key press.
+        // any key press, once per game.
         distancia = posicao - Player.posicao > 0 ? posicao - Player.posicao : Player.posicao - posicao;
-        if (distancia < ds)
+        if (distancia < ds && faloucomBruno == false)
         {
             comecoufalar = true;
             RuntimeManager.PlayOneShot("event:/JOGO/SFX/SFX_Feedback", GetComponent<Transform>().position);

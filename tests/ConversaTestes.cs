@@ -32,6 +32,7 @@ public class ConversaTestes : Partida
         Aperta("D", 60);
         Assert.True(Visivel("Dialogo"));
         Conversa(18);
+        Assert.False(Visivel("Dialogo"));
         Espera(2);
         Assert.True(Bruno.faloucomBruno);
         Assert.False(Visivel("Bruno") || Player.parou);
