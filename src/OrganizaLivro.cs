@@ -31,6 +31,7 @@ public class OrganizaLivro : MonoBehaviour
     int auxPos = -4;
     int condicaozinha;
     int outracondicao;
+    bool umavez = true;
     public Text mensagem;
     public static bool tasks;
 
@@ -175,15 +176,15 @@ public class OrganizaLivro : MonoBehaviour
     }
 
     /// <summary>
-    /// Runs every frame; when the count reaches 5 the win coroutine is started again on each frame
-    /// until the scene changes.
+    /// Runs every frame; when the count reaches 5 the win coroutine is started once.
     /// </summary>
     public void vitoria()
     {
-        if (outracondicao == 5)
+        if (outracondicao == 5 && umavez == true)
         {
             mensagem.text = "Terminamos por aqui...";
             StartCoroutine (terminamos()); 
+            umavez = false;
         }
         // Five placements with any mistake reset the counters and reshuffle the books onto the
         // floor.

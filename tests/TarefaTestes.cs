@@ -13,7 +13,7 @@ public class TarefaTestes : Partida
         Espera(3.1f);
         Assert.Equal("Biblioteca", Engine.Scene);
         Assert.True(OrganizaLivro.tasks);
-        Assert.Equal(1, Player.animator);
+        Assert.Equal((1, 1), (Player.animator, Porta.maisdeum));
         Assert.Equal(-84.1f, X, 1);
         Assert.False(Visivel("Livros no chao"));
     }
