@@ -70,10 +70,10 @@ public class licaodosoutros : MonoBehaviour
             }
             if (alternativa == erro1 && escolha == 1 || alternativa == erro2 && escolha == 1)
             {
-                // tent counts every E press, right or wrong. A third press resets it to 1, so the
-                // two messages keep alternating: 1, 2, 1, 2...
-                if (tent == 3)
-                { tent = 1; FMODUnity.RuntimeManager.PlayOneShot("event:/JOGO/SFX/SFX_Erro", GetComponent<Transform>().position); }
+                // tent counts every E press, right or wrong. From the third press on it goes back
+                // to 1, so the two messages keep alternating: 1, 2, 1, 2...
+                if (tent >= 3)
+                { tent = 1; }
                 if (tent == 1)
                 { mensagem.text = "Acho que tem alguma coisa errada..."; FMODUnity.RuntimeManager.PlayOneShot("event:/JOGO/SFX/SFX_Erro", GetComponent<Transform>().position); }
                 if (tent == 2)
