@@ -140,24 +140,24 @@ public class OrganizaLivro : MonoBehaviour
                     condicaozinha += 1;
                     RuntimeManager.PlayOneShot("event:/JOGO/PP/PP_Colocar_Livro", GetComponent<Transform>().position);
                     // A placement counts as correct only when the n-th book placed is livros[n-1],
-                    // since that book's x now equals auxPos.
-                    if (auxPos == livros[0].transform.position.x && condicaozinha == 1)
+                    // since that book now stands on the shelf at auxPos.
+                    if (auxPos == livros[0].transform.position.x && livros[0].transform.position.y > 0 && condicaozinha == 1)
                     {
                         outracondicao += 1;
                     }
-                    if (auxPos == livros[1].transform.position.x && condicaozinha == 2)
+                    if (auxPos == livros[1].transform.position.x && livros[1].transform.position.y > 0 && condicaozinha == 2)
                     {
                         outracondicao += 1;
                     }
-                    if (auxPos == livros[2].transform.position.x && condicaozinha == 3)
+                    if (auxPos == livros[2].transform.position.x && livros[2].transform.position.y > 0 && condicaozinha == 3)
                     {
                        outracondicao += 1;
                     }
-                    if (auxPos == livros[3].transform.position.x && condicaozinha == 4)
+                    if (auxPos == livros[3].transform.position.x && livros[3].transform.position.y > 0 && condicaozinha == 4)
                     {
                         outracondicao += 1;
                     }
-                    if (auxPos == livros[4].transform.position.x && condicaozinha == 5)
+                    if (auxPos == livros[4].transform.position.x && livros[4].transform.position.y > 0 && condicaozinha == 5)
                     {
                         outracondicao += 1;
                     }
