@@ -97,6 +97,7 @@ public class BrunoPrimeiroAndar : MonoBehaviour
                 fala = false;
 
                 Player.parou = false;
+                return;
             }
             // Before the errand is done this always closes after one line. aux >= 0 is always
             // true, so only the errand flags decide the outcome.
