@@ -41,9 +41,7 @@ public class Camerazinha : MonoBehaviour
         // Camera centre limits, half a screen inside each background edge.
         LimiteE = fundE + worldScreenWidth;
         LimiteD = fundD - worldScreenWidth;
-        // Uses the static limiteE, which still holds the value from the previous scene; it is
-        // assigned below.
-        transform.position = new Vector3(limiteE, yCam, -100);
+        transform.position = new Vector3(LimiteE, yCam, -100);
 
         limiteD = LimiteD;
         limiteE = LimiteE;
