@@ -103,7 +103,8 @@ public class Player : MonoBehaviour
             animacao.SetInteger("troca", 0);
         }
 
-        if (Input.GetKeyDown(KeyCode.M))
+        // Not while paused, or the new scene would start with time frozen.
+        if (Input.GetKeyDown(KeyCode.M) && escativado == false)
         {
             SceneManager.LoadScene("SalaAula1");
         }
