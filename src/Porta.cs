@@ -109,11 +109,11 @@ public class Porta : MonoBehaviour
             TeclaE.SetActive(false);
         }
 
-        // Before Bruno, the classroom door is hidden and the freeze is released unless the Bruno
-        // dialogue is running.
+        // Before Bruno, the classroom door is hidden, and the freeze that its own E press set is
+        // released unless the Bruno dialogue is running.
         if (cenaTroca == "SalaAula1" && Bruno.faloucomBruno == false)
         {
-            if (Player.parou == true && Bruno.comecoufalar == false)
+            if (Player.parou == true && Bruno.comecoufalar == false && disc <= distancia && Input.GetKeyDown(KeyCode.E))
             {
                 Player.parou = false;
             }
