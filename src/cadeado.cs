@@ -22,13 +22,14 @@ public class cadeado : MonoBehaviour
     public Text S4;
     public Text mensagem;
     public static bool tinta;
+    bool umavez = true;
     void Update()
     {
         buttom();
         seta();
         numeros();
-        // gg() runs every frame, so the match message and the coroutine start are repeated on each
-        // frame while the code stays correct.
+        // gg() runs every frame, so the match message is repeated on each frame while the code
+        // stays correct; the coroutine starts once.
         gg();
     }
     public void buttom()
@@ -149,7 +150,8 @@ public class cadeado : MonoBehaviour
         {
             mensagem.text = "Abriu!!!";
             tinta = true;
-            StartCoroutine(VoltarParaASala());
+            if (umavez)
+            { StartCoroutine(VoltarParaASala()); umavez = false; }
         }
         else{ mensagem.text = "Isso não esta certo...";}
     }
