@@ -102,6 +102,10 @@ public class Armario : MonoBehaviour
     {
         PP.stop(FMOD.Studio.STOP_MODE.IMMEDIATE);
     }
+    void OnDestroy()
+    {
+        PP.release();
+    }
 
     /// <summary>
     /// Recursive fade: alpha rises by speedTransita every 0.02 s up to 1, then falls until it goes

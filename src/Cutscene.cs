@@ -37,6 +37,12 @@ public class Cutscene : MonoBehaviour
         TempoTotal = (float)videoPlayer.frameCount;
     }
 
+    void OnDestroy()
+    {
+        Cut.release();
+        Cut2.release();
+    }
+
     void Update()
     {
 

@@ -97,6 +97,11 @@ public class SalaDiretor : MonoBehaviour
         Listener = FindObjectOfType<FMODUnity.StudioListener>();
     }
 
+    void OnDestroy()
+    {
+        Ronco.release();
+    }
+
     // Update is called once per frame
     void Update()
     {

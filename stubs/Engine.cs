@@ -33,12 +33,19 @@ namespace Stubs
         static double time;
         static int frame;
 
-        /// <summary>Drops every object of the scene with its coroutines, builds the named one, runs Awake.</summary>
+        /// <summary>
+        /// Sends OnDestroy to the old scene's behaviours, drops every object with its coroutines,
+        /// builds the named scene, runs Awake.
+        /// </summary>
         public static void Load(string scene)
         {
             if (!Builders.TryGetValue(scene, out var build))
             {
                 throw new ArgumentException("no scene named " + scene);
+            }
+            foreach (var behaviour in awoken.ToList())
+            {
+                Send(behaviour, "OnDestroy");
             }
             Objects.Clear();
             components.Clear();
