@@ -234,11 +234,11 @@ public class SalaDiretor : MonoBehaviour
         }
 
         // Stepping back left of the books resets the principal to asleep and rerolls the
-        // countdown; if the wake warning or his waking had stopped the snoring, it starts again.
+        // countdown; if the wake warning (time 2) had stopped the snoring, it starts again.
         if (Player.posicao < Pl)
         {
-            if (vira == false || time <= 2)
-            { aimeuzovido1 = true; }
+            if (time <= 2)
+            { aimeuzovido1 = true; aimeuzovido2 = false; }
             vira = true;
             startContador = false;
             rand = Random.Range(5, 7);
