@@ -133,7 +133,7 @@ public class AjudaAluno : MonoBehaviour
             RuntimeManager.PlayOneShot("event:/JOGO/SFX/SFX_Feedback", GetComponent<Transform>().position);
             bre = true;
             dialogo.text = " ";
-            dialogo.text = hey[aux].ToString();
+            dialogo.text = hey[aux];
         }
         
     }

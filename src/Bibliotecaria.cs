@@ -167,7 +167,7 @@ public class Bibliotecaria : MonoBehaviour
 			FMODUnity.RuntimeManager.PlayOneShot("event:/JOGO/SFX/SFX_Feedback", GetComponent<Transform>().position);
 			bre = true;
 			dialogo.text = " ";
-			dialogo.text = hey[aux].ToString();
+			dialogo.text = hey[aux];
 		}
 	}
 	private IEnumerator a()
@@ -185,7 +185,7 @@ public class Bibliotecaria : MonoBehaviour
 			}
 			if (bre == true || ctrlDlg.activeInHierarchy == false)
 			{ break; }
-			dialogo.text += x.ToString();
+			dialogo.text += x;
 			yield return new WaitForSeconds(speed);
 		}
 		e = true;

@@ -140,7 +140,7 @@ public class Bruno : MonoBehaviour
             RuntimeManager.PlayOneShot("event:/JOGO/SFX/SFX_Feedback", GetComponent<Transform>().position);
             bre = true;
             dialogo.text = " ";
-            dialogo.text = hey[aux].ToString();
+            dialogo.text = hey[aux];
         }
     }
 

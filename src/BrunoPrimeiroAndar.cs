@@ -121,7 +121,7 @@ public class BrunoPrimeiroAndar : MonoBehaviour
             FMODUnity.RuntimeManager.PlayOneShot("event:/JOGO/SFX/SFX_Feedback", GetComponent<Transform>().position);
             bre = true;
             dialogo.text = " ";
-            dialogo.text = hey[aux].ToString();
+            dialogo.text = hey[aux];
         }
     }
     private IEnumerator Fala()
@@ -141,7 +141,7 @@ public class BrunoPrimeiroAndar : MonoBehaviour
             }
             if (bre == true)
             { break; }
-            dialogo.text += x.ToString();
+            dialogo.text += x;
             yield return new WaitForSeconds(speed);
         }
         e = true;

@@ -34,7 +34,7 @@ public class Cutscene : MonoBehaviour
         Cut = FMODUnity.RuntimeManager.CreateInstance("event:/JOGO/Cutscene/CutsceneInicial");
         Cut2 = FMODUnity.RuntimeManager.CreateInstance("event:/JOGO/Cutscene/CutsceneFinal");
         //INSTÂNCIA -> código que atribui o evento a uma variável que será usada para controle do evento
-        TempoTotal = (float)videoPlayer.frameCount;
+        TempoTotal = videoPlayer.frameCount;
     }
 
     void OnDestroy()

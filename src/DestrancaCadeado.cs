@@ -214,16 +214,16 @@ public class DestrancaCadeado : MonoBehaviour
             case 4:
                 // The arrow height for each dial steps down by about 0.9 units, from -0.55 at dial
                 // 4 to -3.35 at dial 1.
-                transform.position = new Vector2(4.4f, (float)(-0.55));
+                transform.position = new Vector2(4.4f, -0.55f);
                 break;
             case 3:
-                transform.position = new Vector2(4.4f, (float)(-1.45));
+                transform.position = new Vector2(4.4f, -1.45f);
                 break;
             case 2:
-                transform.position = new Vector2(4.4f, (float)(-2.35));
+                transform.position = new Vector2(4.4f, -2.35f);
                 break;
             case 1:
-                transform.position = new Vector2(4.4f, (float)(-3.35));
+                transform.position = new Vector2(4.4f, -3.35f);
                 break;
         }
     }

@@ -214,7 +214,7 @@ public class Guarda : MonoBehaviour
             bre = true;
             e = true;
             dialogo.text = " ";
-            dialogo.text = hey[aux].ToString();
+            dialogo.text = hey[aux];
         }
     }
 

@@ -126,7 +126,7 @@ public class OrganizaLivro : MonoBehaviour
                 spriteR.sprite = NomesLivros[5];
             }
         }
-        maozona.transform.position = new Vector3(posicaoMao, -0.2f, (float)-1);
+        maozona.transform.position = new Vector3(posicaoMao, -0.2f, -1);
         if (Input.GetKeyDown(KeyCode.E))  //Função para colocar o livro na estante!!
         {
             StartCoroutine(ApagaE());

@@ -128,7 +128,7 @@ public class ProfessorSala1 : MonoBehaviour
             bre = true;
             dialogo.text = " ";
             // Shows the whole current line at once when E is pressed mid-line.
-            dialogo.text = hey[aux].ToString();
+            dialogo.text = hey[aux];
         }
         
     }

@@ -278,7 +278,7 @@ public class SalaDiretor : MonoBehaviour
             RuntimeManager.PlayOneShot("event:/JOGO/SFX/SFX_Feedback", GetComponent<Transform>().position);
             bre = true;
             dialogo.text = " ";
-            dialogo.text = hey[Aux].ToString();
+            dialogo.text = hey[Aux];
         }
         if (Input.GetKeyDown(KeyCode.E) && e == false)
         {
