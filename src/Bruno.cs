@@ -157,8 +157,7 @@ public class Bruno : MonoBehaviour
             fotinha.sprite = f1;
             nome.text = n1;
         }
-        string a = hey[aux];
-        foreach (char letter in a)
+        foreach (char letter in hey[aux])
         {
             if (letter != ' ')
             {

@@ -123,7 +123,6 @@ public class SalaDiretor : MonoBehaviour
     {
         Pp = Player.posicao;
         Pm = mesa.transform.position.x;
-        Pm = mesa.transform.position.x;
         Pm2 = mesa2.transform.position.x;
         Pl = livros.transform.position.x;
         Pq = quadro.transform.position.x;
@@ -338,8 +337,7 @@ public class SalaDiretor : MonoBehaviour
         nome.text = n2;
         // Aux is static and never changed here, so the caught line is always hey[Aux]; hey[0] is
         // overwritten in Start.
-        string aaaa = hey[Aux];
-        foreach (char letter in aaaa)
+        foreach (char letter in hey[Aux])
         {
             if (letter != ' ')
             {
