@@ -69,8 +69,8 @@ public class Bibliotecaria : MonoBehaviour
 			else if (fala == true)
 				EtoTalk();
 		}
-		// aux == 6 is the last line of hey, so this fires after the thank-you dialogue finishes.
-		if (ctrlDlg.activeInHierarchy == false && aux == 6 && OrganizaLivro.tasks == true)
+		// The last line of hey is the thank-you, so this fires after that dialogue finishes.
+		if (ctrlDlg.activeInHierarchy == false && aux == hey.Length - 1 && OrganizaLivro.tasks == true)
 		{
 			jafaloupostask = true;
 			Player.parou = false;
@@ -98,7 +98,7 @@ public class Bibliotecaria : MonoBehaviour
                 if (OrganizaLivro.tasks == true)
                 { aux = hey.Length - 1;}
 
-                if (aux == 6)
+                if (aux == hey.Length - 1)
                 { Teclinhe.SetActive(false); }
 
                 Player.parou = true;

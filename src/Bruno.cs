@@ -172,9 +172,8 @@ public class Bruno : MonoBehaviour
             yield return new WaitForSeconds(speed);
         }
         e = true;
-        // The cap of 9 assumes nine lines; with hey.Length being 9, reaching aux 9 triggers the
-        // end branch.
-        if (aux < 9)
+        // aux stops at hey.Length, which is what makes the next E end the talk.
+        if (aux < hey.Length)
         {
             aux += 1;
         }

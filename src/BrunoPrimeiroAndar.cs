@@ -145,8 +145,8 @@ public class BrunoPrimeiroAndar : MonoBehaviour
             yield return new WaitForSeconds(speed);
         }
         e = true;
-        // The cap of 4 equals hey.Length, which lets the end-of-dialogue check trigger.
-        if (aux < 4 && Player.animator >= 3 && SalaDiretor.furto == true)
+        // aux stops at hey.Length, which lets the end-of-dialogue check trigger.
+        if (aux < hey.Length && Player.animator >= 3 && SalaDiretor.furto == true)
         { aux++; }
     }
 }

@@ -167,7 +167,7 @@ public class ProfessorSala1 : MonoBehaviour
 
         e = true; 
         // Caps aux at the last index so hey[aux] never goes out of range.
-        if(aux < 5)
+        if(aux < hey.Length - 1)
         {aux++;}
         
     }
