@@ -108,7 +108,7 @@ public class Bibliotecaria : MonoBehaviour
 				e = false;
 				bre = false;
 				dialogo.text = " ";
-				StartCoroutine(a());
+				StartCoroutine(Fala());
 			}
 		}
 		else
@@ -149,7 +149,7 @@ public class Bibliotecaria : MonoBehaviour
                 fala = false; 
             }
 			else
-			{ e = false; bre = false; dialogo.text = " "; StartCoroutine(a());}
+			{ e = false; bre = false; dialogo.text = " "; StartCoroutine(Fala());}
 
 			if (aux == hey.Length - 1)
             {
@@ -170,7 +170,7 @@ public class Bibliotecaria : MonoBehaviour
 			dialogo.text = hey[aux];
 		}
 	}
-	private IEnumerator a()
+	private IEnumerator Fala()
 	{
 		// Even indices are the librarian speaking and odd indices are the player.
 		if (aux == 0 || aux == 2 || aux == 4 || aux == 6)

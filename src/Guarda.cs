@@ -159,7 +159,7 @@ public class Guarda : MonoBehaviour
             bre = false;
             dialogo.text = " ";
             ctrlDlg.SetActive(true);
-            StartCoroutine(a());
+            StartCoroutine(Fala());
             Player.parou = true;
             pego = true;
         }
@@ -171,7 +171,7 @@ public class Guarda : MonoBehaviour
             para = true;
             bre = false;
             dialogo.text = " ";
-            StartCoroutine(a());
+            StartCoroutine(Fala());
             ctrlDlg.SetActive(true);
             Player.parou = true;
             pego = true;
@@ -205,7 +205,7 @@ public class Guarda : MonoBehaviour
             dialogo.text = " ";
             if (aux < hey.Length)
             {
-                StartCoroutine(a());
+                StartCoroutine(Fala());
             }
         }
         else if (Input.GetKeyDown(KeyCode.E) && e == false)
@@ -222,7 +222,7 @@ public class Guarda : MonoBehaviour
     /// Types hey[aux] one character per speed seconds; setting bre cuts it short. aux grows only up
     /// to hey.Length, which is the exit condition EtoTalk checks.
     /// </summary>
-    IEnumerator a()
+    IEnumerator Fala()
     {
 
 

@@ -264,7 +264,7 @@ public class SalaDiretor : MonoBehaviour
             Player.aiai += 1;
             bre = false;
             dialogo.text = " ";
-            StartCoroutine(a());
+            StartCoroutine(Fala());
             Player.parou = true;
             aimeuzovido2 = false;
             Ronco.stop(FMOD.Studio.STOP_MODE.ALLOWFADEOUT);
@@ -321,16 +321,16 @@ public class SalaDiretor : MonoBehaviour
         {
             aimeuzovido2 = true;
             Escondase.SetActive(true);
-            StartCoroutine(bb());
+            StartCoroutine(ApagaEscondase());
         }
         contador = true;
     }
-    IEnumerator bb()
+    IEnumerator ApagaEscondase()
     {
         yield return new WaitForSeconds(2);
         Escondase.SetActive(false);
     }
-    IEnumerator a()
+    IEnumerator Fala()
     {
         ctrlDlg.SetActive(true);
         fotinha.sprite = f2;
