@@ -26,7 +26,7 @@ public class AjudandoAlunoCod2 : MonoBehaviour
     /// Set false when an answer is correct, which stops the "wrong" branch from firing in the same
     /// frame.
     /// </summary>
-    bool algumacondicao = true;
+    bool errou = true;
     int Questao = 1; 
     int min;
     int max = 3;
@@ -59,7 +59,7 @@ public class AjudandoAlunoCod2 : MonoBehaviour
     /// </summary>
     void botao()
     {
-        algumacondicao = true;
+        errou = true;
         if(Questao == 1)
         {
             min = 0;
@@ -151,7 +151,7 @@ public class AjudandoAlunoCod2 : MonoBehaviour
                 // move.
                 lugar = 5;
                 StartCoroutine(ApagaMsg());
-                algumacondicao = false;
+                errou = false;
             }
             // These checks run in order within one frame, so after a correct answer Questao has
             // changed and the marker sits on the next question's first option; if that option is
@@ -166,7 +166,7 @@ public class AjudandoAlunoCod2 : MonoBehaviour
                 Questao = 3;
                 StartCoroutine(ApagaMsg());
                 lugar = 9;
-                algumacondicao = false;
+                errou = false;
                 Lista2.SetActive(true);
                 RuntimeManager.PlayOneShot("event:/JOGO/PP/PP_MudaPagina", GetComponent<Transform>().position);
                 
@@ -179,7 +179,7 @@ public class AjudandoAlunoCod2 : MonoBehaviour
                 bola2.transform.position = PosicaoBola[9].transform.position;
                 lugar = 13;
                 Questao = 4;
-                algumacondicao = false;
+                errou = false;
                 StartCoroutine(ApagaMsg());
             }
             if (Questao == 4 && bolinha.transform.position == PosicaoBola[13].transform.position)
@@ -191,7 +191,7 @@ public class AjudandoAlunoCod2 : MonoBehaviour
                 StartCoroutine(ApagaMsg());
                 Questao = 5;
                 lugar = 17;
-                algumacondicao = false;
+                errou = false;
                 Lista3.SetActive(true);
                 RuntimeManager.PlayOneShot("event:/JOGO/PP/PP_MudaPagina", GetComponent<Transform>().position); 
             }
@@ -204,20 +204,20 @@ public class AjudandoAlunoCod2 : MonoBehaviour
                 StartCoroutine(ApagaMsg());
                 Questao = 6;
                 lugar =  21;
-                algumacondicao = false;
+                errou = false;
             }
             // The else belongs only to this question 6 check; earlier questions rely on
-            // algumacondicao to skip the error message.
+            // errou to skip the error message.
             if (Questao == 6 && bolinha.transform.position == PosicaoBola[24].transform.position)
             {
                 bola3.transform.position = PosicaoBola[24].transform.position;
                 RuntimeManager.PlayOneShot("event:/JOGO/DX/DX_Correto", GetComponent<Transform>().position);
-                algumacondicao = false;
+                errou = false;
                 Certinho.SetActive(true);
                 StartCoroutine(ApagaMsg());
                 StartCoroutine(Fim());
             }
-            else if(algumacondicao == true)
+            else if(errou == true)
             {
                 Certinho.SetActive(false);
                 Erradinho.SetActive(true);

@@ -29,8 +29,8 @@ public class OrganizaLivro : MonoBehaviour
     public float PosLivro;
 
     int auxPos = -4;
-    int condicaozinha;
-    int outracondicao;
+    int colocados;
+    int acertos;
     bool umavez = true;
     public Text mensagem;
     public static bool tasks;
@@ -137,29 +137,29 @@ public class OrganizaLivro : MonoBehaviour
                     // Shelving fills slots left to right from x = -4 in steps of 2, whatever book
                     // is picked.
                     item.transform.position = new Vector3(auxPos, 1.45f, 0);
-                    condicaozinha += 1;
+                    colocados += 1;
                     RuntimeManager.PlayOneShot("event:/JOGO/PP/PP_Colocar_Livro", GetComponent<Transform>().position);
                     // A placement counts as correct only when the n-th book placed is livros[n-1],
                     // since that book now stands on the shelf at auxPos.
-                    if (auxPos == livros[0].transform.position.x && livros[0].transform.position.y > 0 && condicaozinha == 1)
+                    if (auxPos == livros[0].transform.position.x && livros[0].transform.position.y > 0 && colocados == 1)
                     {
-                        outracondicao += 1;
+                        acertos += 1;
                     }
-                    if (auxPos == livros[1].transform.position.x && livros[1].transform.position.y > 0 && condicaozinha == 2)
+                    if (auxPos == livros[1].transform.position.x && livros[1].transform.position.y > 0 && colocados == 2)
                     {
-                        outracondicao += 1;
+                        acertos += 1;
                     }
-                    if (auxPos == livros[2].transform.position.x && livros[2].transform.position.y > 0 && condicaozinha == 3)
+                    if (auxPos == livros[2].transform.position.x && livros[2].transform.position.y > 0 && colocados == 3)
                     {
-                       outracondicao += 1;
+                       acertos += 1;
                     }
-                    if (auxPos == livros[3].transform.position.x && livros[3].transform.position.y > 0 && condicaozinha == 4)
+                    if (auxPos == livros[3].transform.position.x && livros[3].transform.position.y > 0 && colocados == 4)
                     {
-                        outracondicao += 1;
+                        acertos += 1;
                     }
-                    if (auxPos == livros[4].transform.position.x && livros[4].transform.position.y > 0 && condicaozinha == 5)
+                    if (auxPos == livros[4].transform.position.x && livros[4].transform.position.y > 0 && colocados == 5)
                     {
-                        outracondicao += 1;
+                        acertos += 1;
                     }
                     auxPos += 2;
                 }
@@ -180,7 +180,7 @@ public class OrganizaLivro : MonoBehaviour
     /// </summary>
     public void vitoria()
     {
-        if (outracondicao == 5 && umavez == true)
+        if (acertos == 5 && umavez == true)
         {
             mensagem.text = "Terminamos por aqui...";
             StartCoroutine (terminamos()); 
@@ -188,12 +188,12 @@ public class OrganizaLivro : MonoBehaviour
         }
         // Five placements with any mistake reset the counters and reshuffle the books onto the
         // floor.
-        if (outracondicao != 5 && condicaozinha ==5 )
+        if (acertos != 5 && colocados ==5 )
         {
             RuntimeManager.PlayOneShot("event:/JOGO/PP/PP_Tirar_Livros", GetComponent<Transform>().position);
             mensagem.text = "Isso não está certo";
-            condicaozinha = 0;
-            outracondicao = 0;
+            colocados = 0;
+            acertos = 0;
             auxPos = -4;
             StartCoroutine(Errou());
             Randomico();
