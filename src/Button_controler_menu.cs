@@ -86,7 +86,7 @@ public class Button_controler_menu : MonoBehaviour
     }
     public void AumentaVol()
     {
-        // 0.2 steps from 1: the check allows one step past 2, so the highest value is about 2.2.
+        // 0.2 steps from 1: the fifth lands a hair above 2 in float, so the highest value is about 2.
         if(Amplitude <= 2)
         {
             Amplitude = Amplitude + 0.2f;

@@ -110,8 +110,8 @@ public class Cutscene : MonoBehaviour
                 TelaPreta.SetActive(false);
             }
 
-            // This check stays true on every later frame, so the credits coroutine is started
-            // again each frame once reached.
+            // Once the video is hidden it reports frame -1, so the credits coroutine starts here
+            // once, and again only on another P.
             if (TempoVideo >= TempoTotal - 180 || Input.GetKeyDown(KeyCode.P))
             {
                 video.SetActive(false);
